@@ -59,7 +59,7 @@ namespace GTOMP
         private int d_xoff, d_yoff, d_x, d_y, d_xttl, d_yttl;
         private int d_x_dir, d_y_dir; // データ読み出し方向（コネクタ側から左 1：右 -1）
         private CommunicationPort com;
-        private GTModule GT;
+        private GT1P GT;
         private Graphics g;
         private BufferedGraphicsContext currentcontext;
         private BufferedGraphics myBuffer;
@@ -74,7 +74,7 @@ namespace GTOMP
         public TouchLevelDialog()
         {
             InitializeComponent();
-            GT = new JaltaNex.GTModule("GT800X480A-C903PA");
+            GT = new JaltaNex.GT1P();
         }
 
         private void TouchLevelDialog_Load(object sender, EventArgs e)
@@ -215,7 +215,7 @@ namespace GTOMP
             {
                 // ディスプレイのステータスの取得
                 int ls;
-                byte[] sd = GT.DisplayStatusSend(1, out ls);
+                byte[] sd = GT.productStatusSend(1, out ls);
                 com.Write(sd, 0, ls);
                 int b;
                 char c;
@@ -225,14 +225,14 @@ namespace GTOMP
                 toolStripStatusLabel2.Text = "B:"
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte());
-                sd = GT.DisplayStatusSend(2, out ls);
+                sd = GT.productStatusSend(2, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
                     + " F:"
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte());
-                sd = GT.DisplayStatusSend(48, out ls);
+                sd = GT.productStatusSend(48, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + " "
@@ -244,7 +244,7 @@ namespace GTOMP
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte());
-                sd = GT.DisplayStatusSend(64, out ls);
+                sd = GT.productStatusSend(64, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 // c holds the first digit of the width. When it is '1', the width and the height
@@ -253,7 +253,7 @@ namespace GTOMP
                     + (c = Convert.ToChar(b = com.ReadByte())) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte());
                 if (c == '1') toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + Convert.ToChar(com.ReadByte());
-                sd = GT.DisplayStatusSend(65, out ls);
+                sd = GT.productStatusSend(65, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
@@ -262,7 +262,7 @@ namespace GTOMP
                 if (toolStripStatusLabel2.Text == "1024x0600") { GT.X = 1024; GT.Y = 600; }
                 else if (toolStripStatusLabel2.Text == "1280x800") { GT.X = 1280; GT.Y = 800; }
                 else { GT.X = 800; GT.Y = 480; }
-                sd = GT.DisplayStatusSend(112, out ls);
+                sd = GT.productStatusSend(112, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
@@ -270,16 +270,16 @@ namespace GTOMP
                     + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte())
                     + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte())
                     + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte());
-                sd = GT.DisplayStatusSend(113, out ls);
+                sd = GT.productStatusSend(113, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
                     + " ID:" + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte());
-                sd = GT.DisplayStatusSend(114, out ls);
+                sd = GT.productStatusSend(114, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + " G:" + com.ReadByte().ToString();
-                sd = GT.DisplayStatusSend(115, out ls);
+                sd = GT.productStatusSend(115, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + " Th:" + com.ReadByte().ToString();
@@ -552,6 +552,9 @@ namespace GTOMP
             oldPeak = peak;
             Pen pen_peak = new Pen(Color.Red, (float)10);
             myBuffer.Graphics.DrawLine(pen_peak, ((pxs) * 8) + pxd, 600 - (pys * 8) - oldPeak, ((pxs) * 8) + 10 + pxd, 600 - (pys * 8) - oldPeak);//2010.07.13実装
+            // The buffer already holds device coordinates. Render copies it pixel for pixel on
+            // Windows, but under Mono it draws through g's transform, which would flip the graph.
+            g.ResetTransform();
             myBuffer.Render();
             myBuffer.Dispose();
             g.Dispose();
