@@ -76,6 +76,11 @@ namespace TouchLevelTests
             return (T)typeof(TouchLevelDialog).GetField(name, Members).GetValue(dialog);
         }
 
+        private void Set(string name, object value)
+        {
+            typeof(TouchLevelDialog).GetField(name, Members).SetValue(dialog, value);
+        }
+
         private void Call(string method, params object[] args)
         {
             typeof(TouchLevelDialog).GetMethod(method, Members).Invoke(dialog, args);
@@ -223,7 +228,7 @@ namespace TouchLevelTests
             File.WriteAllText(log, "earlier\r\n");
             Open();
             Connect();
-            typeof(TouchLevelDialog).GetField("recordFileName", Members).SetValue(dialog, log);
+            Set("recordFileName", log);
             Answer("Save");
             Get<CheckBox>("checkBoxRecord").Checked = true;
             Assert.True(Get<CheckBox>("checkBoxRecord").Checked);
@@ -239,7 +244,7 @@ namespace TouchLevelTests
         {
             string log = Path.Combine(folder, "new.log");
             Open();
-            typeof(TouchLevelDialog).GetField("recordFileName", Members).SetValue(dialog, log);
+            Set("recordFileName", log);
             Answer("Save");
             Get<CheckBox>("checkBoxRecord").Checked = true;
             Assert.Equal("", File.ReadAllText(log));
@@ -369,12 +374,12 @@ namespace TouchLevelTests
         public void OpacityAppliesOnTheChosenMonitorOnly()
         {
             Open();
-            typeof(TouchLevelDialog).GetField("opa", Members).SetValue(dialog, 0.5);
-            typeof(TouchLevelDialog).GetField("scrn", Members).SetValue(dialog, Screen.FromControl(dialog));
+            Set("opa", 0.5);
+            Set("scrn", Screen.FromControl(dialog));
             dialog.Location = new Point(dialog.Location.X + 10, dialog.Location.Y);
             Assert.Equal(0.5, dialog.Opacity, 2);
             // A screen that is not the window's one stands for another monitor.
-            typeof(TouchLevelDialog).GetField("scrn", Members).SetValue(dialog, FormatterServices.GetUninitializedObject(typeof(Screen)));
+            Set("scrn", FormatterServices.GetUninitializedObject(typeof(Screen)));
             dialog.Location = new Point(dialog.Location.X + 10, dialog.Location.Y);
             Assert.Equal(1.0, dialog.Opacity, 2);
         }
