@@ -26,7 +26,7 @@ namespace NoritakeUSBCOM
         /// The touch levels file: GT_TOUCH_LEVELS, else touch-levels.txt beside this library.
         /// One line per sensor row, the first line being the highest row, levels separated by spaces.
         /// </summary>
-        public static string LevelsPath
+        private static string LevelsPath
         {
             get
             {
@@ -56,7 +56,6 @@ namespace NoritakeUSBCOM
 
         private static byte[] Status(byte item)
         {
-            int[,] levels;
             byte[] payload;
             switch (item)
             {
@@ -70,7 +69,7 @@ namespace NoritakeUSBCOM
                 case 0x72: payload = new byte[] { 8 }; break;
                 case 0x73: payload = new byte[] { (byte)threshold }; break;
                 case 0x74:
-                    levels = ReadLevels();
+                    int[,] levels = ReadLevels();
                     byte columns = (byte)levels.GetLength(0), rows = (byte)levels.GetLength(1);
                     payload = new byte[] { 0, 0, columns, rows, columns, rows };
                     break;
