@@ -259,8 +259,8 @@ namespace GTOMP
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
                     + "x" + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte());
                 if (c == '1') toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + Convert.ToChar(com.ReadByte());
-                if (toolStripStatusLabel2.Text == "1024x0600") { GT.X = 1024; GT.Y = 600; }
-                else if (toolStripStatusLabel2.Text == "1280x800") { GT.X = 1280; GT.Y = 800; }
+                if (toolStripStatusLabel2.Text.EndsWith(" 1024x0600")) { GT.X = 1024; GT.Y = 600; }
+                else if (toolStripStatusLabel2.Text.EndsWith(" 1280x0800")) { GT.X = 1280; GT.Y = 800; }
                 else { GT.X = 800; GT.Y = 480; }
                 sd = GT.productStatusSend(112, out ls);
                 com.Write(sd, 0, ls);
@@ -429,6 +429,8 @@ namespace GTOMP
             catch // COMポートの指定が不正な場合は例外処理される
             {
                 comboBox1.Text = "";
+                com.Close();
+                com.Dispose();
                 return;
             }
             com.Close();
@@ -539,7 +541,7 @@ namespace GTOMP
                 // Scale marks every 50 pixels from 0 to 250, matching the 0-255 range of the
                 // threshold.
                 myBuffer.Graphics.DrawLine(pen_nomal, ((pxs) * 8) + pxd, 600 - (pys * 8) - i * 50, ((pxs) * 8) + 10 + pxd, 600 - (pys * 8) - i * 50);
-                myBuffer.Graphics.DrawString((i * 50).ToString(), new Font("MS UI Gothic", 20), Brushes.Black, ((pxs) * 8) + 12 + pxd, 580 - (pys * 8) - i * 50);
+                using (Font font = new Font("MS UI Gothic", 20)) myBuffer.Graphics.DrawString((i * 50).ToString(), font, Brushes.Black, ((pxs) * 8) + 12 + pxd, 580 - (pys * 8) - i * 50);
             }
             myBuffer.Graphics.DrawLine(pen_nomal, ((pxs) * 8) + pxd, 600 - (pys * 8) - 250, ((pxs) * 8) + pxd, 600 - (pys * 8));
             Pen pen_thre = new Pen(Color.Blue, (float)10);//20091021
@@ -558,6 +560,8 @@ namespace GTOMP
             myBuffer.Render();
             myBuffer.Dispose();
             g.Dispose();
+            pen_nomal.Dispose(); pen_red.Dispose(); pen_thre.Dispose(); pen_peak.Dispose();
+            pictureBox1.Image?.Dispose();
             pictureBox1.Image = bmp;
 
             if (checkBoxShowRawData.Checked)
@@ -868,6 +872,8 @@ namespace GTOMP
             //スナップショットファイルの書き込みを行う
             // ファイル名は"2008-08-28_10-34-44_0005.txt"　
             string logStr = textBox1.Text;
+            // Nothing is saved until the first levels have been shown.
+            if (logStr.Length < 24) return;
             // Relies on the first line being 4 serial digits, a space and a 19-character
             // timestamp. For example "0005 2008/08/28 10:34:44" becomes
             // "2008-08-28_10-34-44_0005.txt".

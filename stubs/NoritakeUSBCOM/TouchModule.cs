@@ -22,6 +22,10 @@ namespace NoritakeUSBCOM
 
         public static bool HidRunning { get; private set; } = true;
 
+        /// <summary>The panel's width and height as the module spells them in its status replies.</summary>
+        public static string Width { get; set; } = "800";
+        public static string Height { get; set; } = "480";
+
         /// <summary>
         /// The touch levels file: GT_TOUCH_LEVELS, else touch-levels.txt beside this library.
         /// One line per sensor row, the first line being the highest row, levels separated by spaces.
@@ -62,8 +66,8 @@ namespace NoritakeUSBCOM
                 case 0x01: payload = Ascii("0100"); break;
                 case 0x02: payload = Ascii("0210"); break;
                 case 0x30: payload = Ascii(ProductType); break;
-                case 0x40: payload = Ascii("800"); break;
-                case 0x41: payload = Ascii("480"); break;
+                case 0x40: payload = Ascii(Width); break;
+                case 0x41: payload = Ascii(Height); break;
                 case 0x70: payload = Ascii("TOUCH PACKAGE 1"); break;
                 case 0x71: payload = Ascii("0001"); break;
                 case 0x72: payload = new byte[] { 8 }; break;

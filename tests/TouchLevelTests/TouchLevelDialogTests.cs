@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using GTOMP;
+using JaltaNex;
 using NoritakeUSBCOM;
 using Xunit;
 
@@ -37,6 +38,8 @@ namespace TouchLevelTests
             File.WriteAllText(Path.Combine(folder, "levels.txt"), "0 0 0 0 0 0\n0 0 800 0 0 0\n0 0 0 0 0 0\n0 0 0 0 0 0\n");
             Environment.SetEnvironmentVariable("GT_TOUCH_LEVELS", Path.Combine(folder, "levels.txt"));
             Send(0x1F, 0x4B, 0x70, 0x00, 40);
+            TouchModule.Width = "800";
+            TouchModule.Height = "480";
             trace.GetStringBuilder().Clear();
         }
 
@@ -170,6 +173,12 @@ namespace TouchLevelTests
             NextFrame();
             Assert.Equal("40", Get<TextBox>("textBoxTh").Text);
             Assert.Contains("1F 28 65 40 74", Commands());
+            Assert.Equal(new short[] { 800, 480 }, new[] { Get<GT1P>("GT").X, Get<GT1P>("GT").Y });
+            // A panel 1024 wide spells its height with four digits.
+            TouchModule.Width = "1024";
+            TouchModule.Height = "0600";
+            Call("updateStatus");
+            Assert.Equal(new short[] { 1024, 600 }, new[] { Get<GT1P>("GT").X, Get<GT1P>("GT").Y });
         }
 
         [Fact]
@@ -203,6 +212,14 @@ namespace TouchLevelTests
             NextFrame();
             Assert.True(Pixels(Color.Red).Length < redAt40);
             Assert.Equal(markAt40 - 50, Pixels(Color.Blue).Min());
+            // Each new frame frees the image it replaces.
+            Image shown = Get<PictureBox>("pictureBox1").Image;
+            Pump(() => Get<PictureBox>("pictureBox1").Image != shown);
+            Assert.Throws<ArgumentException>(() => shown.Width);
+            // A frame shorter than the display area times out; the port is closed and cleared.
+            File.WriteAllText(Path.Combine(folder, "levels.txt"), "0 0\n0 0\n");
+            Pump(() => Get<ComboBox>("comboBox1").Text == "");
+            Assert.False(Get<CommunicationPort>("com").IsOpen);
         }
 
         [Fact]
@@ -259,12 +276,15 @@ namespace TouchLevelTests
         public void ClickingTheGraphTakesASnapshot()
         {
             Open();
-            Connect();
             Get<CheckBox>("checkBoxSnapShot").Checked = true;
             Assert.True(Get<CheckBox>("checkBoxShowRawData").Checked);
+            string folderOfSnapshots = Get<string>("snapshotPath");
+            // Before any levels are shown there is nothing to save.
+            Call("pictureBox1_Click", dialog, EventArgs.Empty);
+            Assert.Empty(Directory.GetFiles(folderOfSnapshots));
+            Connect();
             NextFrame();
             string text = Get<TextBox>("textBox1").Text;
-            string folderOfSnapshots = Get<string>("snapshotPath");
             Call("pictureBox1_Click", dialog, EventArgs.Empty);
             string file = Directory.GetFiles(folderOfSnapshots).Single(f => f.EndsWith("_" + text.Substring(0, 4) + ".txt"));
             Assert.Equal(text, File.ReadAllText(file));
