@@ -215,7 +215,7 @@ namespace GTOMP
             {
                 // ディスプレイのステータスの取得
                 int ls;
-                byte[] sd = GT.productStatusSend(1, out ls);
+                byte[] sd = GT.productStatusSend(GT1P.ProductStatusItem.Boot, out ls);
                 com.Write(sd, 0, ls);
                 int b;
                 char c;
@@ -225,14 +225,14 @@ namespace GTOMP
                 toolStripStatusLabel2.Text = "B:"
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte());
-                sd = GT.productStatusSend(2, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.Firmware, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
                     + " F:"
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte());
-                sd = GT.productStatusSend(48, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.ProductType, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + " "
@@ -244,7 +244,7 @@ namespace GTOMP
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte()) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte());
-                sd = GT.productStatusSend(64, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.DisplayPic_X, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 // c holds the first digit of the width. When it is '1', the width and the height
@@ -253,7 +253,7 @@ namespace GTOMP
                     + (c = Convert.ToChar(b = com.ReadByte())) + Convert.ToChar(b = com.ReadByte())
                     + Convert.ToChar(b = com.ReadByte());
                 if (c == '1') toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + Convert.ToChar(com.ReadByte());
-                sd = GT.productStatusSend(65, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.DisplayPic_Y, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
@@ -262,7 +262,7 @@ namespace GTOMP
                 if (toolStripStatusLabel2.Text.EndsWith(" 1024x0600")) { GT.X = 1024; GT.Y = 600; }
                 else if (toolStripStatusLabel2.Text.EndsWith(" 1280x0800")) { GT.X = 1280; GT.Y = 800; }
                 else { GT.X = 800; GT.Y = 480; }
-                sd = GT.productStatusSend(112, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.TouchSettingPackageName, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
@@ -270,16 +270,16 @@ namespace GTOMP
                     + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte())
                     + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte())
                     + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte());
-                sd = GT.productStatusSend(113, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.TouchSettingPackageID, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text
                     + " ID:" + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte()) + Convert.ToChar(com.ReadByte());
-                sd = GT.productStatusSend(114, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.TouchGainValue_current, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + " G:" + com.ReadByte().ToString();
-                sd = GT.productStatusSend(115, out ls);
+                sd = GT.productStatusSend(GT1P.ProductStatusItem.TouchThreshold_current, out ls);
                 com.Write(sd, 0, ls);
                 b = com.ReadByte(); b = com.ReadByte(); b = com.ReadByte();
                 toolStripStatusLabel2.Text = toolStripStatusLabel2.Text + " Th:" + com.ReadByte().ToString();
