@@ -526,8 +526,8 @@ namespace GTOMP
                 }
             }
             int ny0 = (int)(0.5 + (Hidden_Ylen + Hidden_GroundX(actx, acty)) / Hidden_dlx);
-            int ny1That = (int)(0.5 + (Hidden_Ylen + Hidden_GroundX(actx + 1, acty)) / Hidden_dlx);
-            double nyd = ny1That - ny0;
+            int nyNext = (int)(0.5 + (Hidden_Ylen + Hidden_GroundX(actx + 1, acty)) / Hidden_dlx);
+            double nyd = nyNext - ny0;
             double px0 = 0;
             // Foot of the vertical scale, placed beside the last drawn corner of the grid. px0 is
             // still 0 here, so it does not change py0.
@@ -568,7 +568,7 @@ namespace GTOMP
             {
                 StringBuilder sb = new StringBuilder();
                 // The log header is the 4-digit serial, the current date and time, the status text
-                // and the note. saveSnapshot cuts the file name out of this exact layout.
+                // and the note. saveSnapShot cuts the file name out of this exact layout.
                 sb.Append(logSerialNo++.ToString("D4")).Append(" ").Append(DateTime.Now).Append(" ").Append(toolStripStatusLabel2.Text).Append("\r\nNote:").Append(textBox2.Text).Append("\r\n");
                 // The serial wraps after 9999 back to 0000, so it always prints as four digits.
                 logSerialNo %= 10000;
@@ -701,7 +701,7 @@ namespace GTOMP
             // happens inside the raw-data branch of redraw.
             if (checkBoxRecord.Checked) checkBoxSnapShot.Checked = false;
             t1.Enabled = false;
-            bool snapShot = checkBoxShowRawData.Checked; // 記録を取り消したときにスナップショットの有効状態を戻す
+            bool showRawData = checkBoxShowRawData.Checked; // 記録を取り消したときにデータ表示の有効状態を戻す
             if (checkBoxRecord.Checked)
             {
                 SaveFileDialog sfd = new SaveFileDialog();
@@ -731,7 +731,7 @@ namespace GTOMP
                             checkBoxRecord.Checked = false;
                             // If the file cannot be created, Show Data goes back to its state
                             // before recording was chosen.
-                            checkBoxShowRawData.Checked = snapShot;
+                            checkBoxShowRawData.Checked = showRawData;
                         }
                     }
                 }
@@ -768,9 +768,9 @@ namespace GTOMP
             com.Open();
             if (!com.IsOpen) { comboBox1.Text = ""; com.Dispose(); MessageBox.Show("Fail to open communication port. #238"); buttonMemSw.Enabled = true; buttonSetTh.Enabled = true; return; }
             // スレッショルドデータを送信
-            byte[] iiY = { 0x1F, 0x28, (byte)'e', 0x03, (byte)';', 0x00 };
-            iiY[5] = (byte)(trackBar1.Value & 0xff);
-            com.Write(iiY, 0, 6);
+            byte[] wd = { 0x1F, 0x28, (byte)'e', 0x03, (byte)';', 0x00 };
+            wd[5] = (byte)(trackBar1.Value & 0xff);
+            com.Write(wd, 0, 6);
             com.Close();
             com.Dispose();
             t1.Enabled = true;
