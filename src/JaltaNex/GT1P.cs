@@ -1,4 +1,3 @@
-using JaltaNex;
 using System;
 using System.Linq;
 
@@ -673,8 +672,7 @@ namespace JaltaNex
             data[cnt++] = (byte)memSwN.Count();  //項目数
             foreach (MemSwitch item in memSwN)
             {
-                int itemno = (int)item;
-                data[cnt++] = (byte)itemno; //項目No.
+                data[cnt++] = (byte)item; //項目No.
             }
             return data;
         }
